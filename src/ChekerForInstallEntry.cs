@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// Sends a one-time install entry to a registration server on first launch, using PlayerPrefs to
+/// remember that it was sent.
+/// </summary>
+public class ChekerForInstallEntry : MonoBehaviour
+{
+	AndroidJavaObject testobj;
+	AndroidJavaObject context;
+	string strGamename = "notSet";
+	// Use this for initialization
+	void Start ()
+	{
+		strGamename = PPs.GAMENAME;
+		CheckForIntallApp ();
+	}
+	
+	void IntallationEntry ()
+	{
+		
+		//entry GameRegistration
+		try {
+			if (testobj == null) {
+				using (AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")) {
+					context = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
+				}
+			}
+			using (AndroidJavaClass serverutill = new AndroidJavaClass("com.gcm.createmyentry.ServerUtilities")) {
+				if (serverutill != null) {
+					// Registration is attempted only when the Java side reports a network;
+					// otherwise the flag stays 0 and the next launch tries again.
+					bool onNetwork = serverutill.CallStatic<bool> ("isNetworkAvailable", context);
+					if (onNetwork) {
+						serverutill.CallStatic ("register", "http://install-registry.example/gcm_server_php/applockregister.php", strGamename);
+						
+						// The flag is set to 1 only after register returns without throwing, so a
+						// failed call is retried on a later start.
+						PlayerPrefs.SetInt (PPs.PPINTALLCOUNT, 1);
+						PlayerPrefs.Save ();
+					}
+				}
+			}
+		} catch (System.Exception e) {
+			Debug.Log (":: : " + e.ToString ());
+		}
+		
+		
+	}
+	void CheckForIntallApp ()
+	{
+		// A missing key is first written as 0 and then re-checked, so the recursion always ends
+		// after one extra call.
+		if (PlayerPrefs.HasKey (PPs.PPINTALLCOUNT)) {
+			if (PlayerPrefs.GetInt (PPs.PPINTALLCOUNT) == 1) {
+				Debug.Log ("-problem in install entry count-");
+			} else {
+				IntallationEntry ();
+			}
+			
+		} else {
+			PlayerPrefs.SetInt (PPs.PPINTALLCOUNT, 0);
+			PlayerPrefs.Save ();
+			CheckForIntallApp ();
+		}
+	}
+}
