@@ -55,7 +55,8 @@ public static partial class Game
 					return "commands: wait S, aim NAME, show NAME, " + string.Join(", ", clicks.Keys);
 				if (!button.button.activeInHierarchy || !button.button.GetComponent<Button>().interactable)
 					return words[0] + ": the button is not there to click\n" + Screen();
-				button.click();
+				try { button.click(); }
+				catch (Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + " (" + words[0] + " button)"); }
 				Engine.Frame(FrameTime);
 				break;
 		}
