@@ -51,14 +51,8 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject root in Engine.roots)
-				foreach (Transform t in root.transform.Walk())
-					if (t.gameObject.name == name && t.gameObject.activeInHierarchy)
-						return t.gameObject;
-			return null;
-		}
+		public static GameObject Find(string name) =>
+			Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
@@ -74,7 +68,7 @@ namespace UnityEngine
 		{
 			T c = new T();
 			Attach(c);
-			if (c is Behaviour && activeInHierarchy)
+			if (activeInHierarchy)
 				Engine.Call(c, "OnEnable");
 			return c;
 		}
@@ -245,13 +239,11 @@ namespace UnityEngine
 			foreach (GameObject root in roots.ToList())
 				DestroyNow(root);
 			destroyAt.Clear();
-			List<Component> before = all.ToList();
 			building = true;
 			try { build(); }
 			finally { building = false; }
-			foreach (Component c in all.Except(before).ToList())
-				if (c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy)
-					Call(c, "OnEnable");
+			foreach (Behaviour b in Live<Behaviour>())
+				Call(b, "OnEnable");
 		}
 
 		/// <summary>Runs one frame of dt seconds: Start, navigation, triggers, Update, coroutines, LateUpdate, OnGUI, destroys.</summary>
@@ -280,15 +272,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>For the host: the first object of that name in the scene, active or not.</summary>
-		public static GameObject FindAny(string name) =>
-			roots.SelectMany(r => r.transform.Walk()).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+		public static GameObject FindAny(string name) => Objects().FirstOrDefault(g => g.name == name);
 
-		internal static List<T> Live<T>() where T : Behaviour =>
-			all.OfType<T>().Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToList();
+		internal static IEnumerable<GameObject> Objects() => roots.SelectMany(r => r.transform.Walk()).Select(t => t.gameObject);
+
+		/// <summary>Whether Unity would call the component now: alive, enabled and on an active object.</summary>
+		static bool Runs(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+
+		internal static List<T> Live<T>() where T : Behaviour => all.OfType<T>().Where(Runs).ToList();
 
 		static void Begin(MonoBehaviour m)
 		{
-			if (m.started || m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy)
+			if (m.started || !Runs(m))
 				return;
 			m.started = true;
 			Call(m, "Start");
@@ -298,7 +293,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour m in Live<MonoBehaviour>())
 			{
-				if (m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy)
+				if (!Runs(m))
 					continue;
 				Begin(m);
 				Call(m, method);
