@@ -117,7 +117,8 @@ public class GameOver : MonoBehaviour
 	 void OnTriggerEnter(Collider other)
 	{
 		print("GO TAG : "+other.gameObject.tag);
-			if(other.gameObject.tag=="Enemybody")
+			// A round that has already ended is not ended again.
+			if(other.gameObject.tag=="Enemybody" && !isGameOver && !isLevelFinish)
 			{enemyShoots();}
 	}
 
@@ -165,9 +166,9 @@ public class GameOver : MonoBehaviour
 	void CheckPlayerHealth()
 	{
 		healthSlider.value = PlayerHealth_;
-		// A level finished earlier in this same frame takes precedence over a health of zero or
+		// A round ended earlier in this same frame takes precedence over a health of zero or
 		// less.
-		if(!isLevelFinish && PlayerHealth_<=0.0f)
+		if(!isGameOver && !isLevelFinish && PlayerHealth_<=0.0f)
 		{
 			isGameOver = true;
 			strReason4GameOver = "Player HealthOver";
@@ -179,7 +180,7 @@ public class GameOver : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3.0f);
 
-		if(!isLevelFinish)
+		if(!isGameOver && !isLevelFinish)
 		{
 			isGameOver = true;
 			strReason4GameOver = "Missile Finished";
@@ -190,7 +191,8 @@ public class GameOver : MonoBehaviour
 
 	void CheckForLevelFinish()
 	{
-		if(ScoreCollectin.score>=GameLoader.LevelFinishNeedShoot[GameLoader.CurretnLevel-1])
+		// A time-up earlier in this same frame takes precedence over the kills.
+		if(!isGameOver && ScoreCollectin.score>=GameLoader.LevelFinishNeedShoot[GameLoader.CurretnLevel-1])
 		{
 
 			GetComponent<AudioSource>().PlayOneShot(levelfinish_sound);

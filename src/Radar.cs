@@ -83,14 +83,13 @@ public class Radar : MonoBehaviour {
 
     void Update()
     {
-        // Any exception ends this frame's marker updates silently.
-        try
-        {
-
             // The list stays empty until the coroutine finishes, so early frames do nothing.
             for (int i = 0; i < radarObj.Count; i++)
             { // Count property can promote when you add & remove object interactivelly
           
+            // An exception skips only this pair of markers, and is logged.
+            try
+            {
                 radarObj[i].transform.position = ActivetrackedObjects[i].transform.position;
             if (Vector3.Distance(radarObj[i].transform.position, gameObject.transform.position) > switchdistance)
             {
@@ -109,10 +108,10 @@ public class Radar : MonoBehaviour {
                 radarObj[i].layer = LayerMask.NameToLayer("radarlayer");
             }
             
-        }
-
-        } catch(System.Exception)
-        {
+            } catch(System.Exception e)
+            {
+                Debug.LogError("Error : "+e);
+            }
         }
     }
 }
