@@ -11,7 +11,7 @@ using Xunit;
 // The scripts keep their state in statics and PlayerPrefs.txt, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job (J1..J18), then the rules they rest on; each plays the example's scenes.</summary>
+/// <summary>One test a job, then the rules they rest on; each plays the example's scenes.</summary>
 public class GameTests
 {
 	/// <summary>Starts the game anew: a first run, or with only the current level saved.</summary>
@@ -39,7 +39,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_FirstRunWritesTheDefaultSettings()
+	public void FirstRunWritesTheDefaultSettings()
 	{
 		Launch();
 		string saved = File.ReadAllText("PlayerPrefs.txt");
@@ -70,7 +70,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_LevelStartLaysOutTheLevel()
+	public void LevelStartLaysOutTheLevel()
 	{
 		Launch(2);
 		Assert.Equal("(-165.0, 4.0, 225.0)", Find("Player").transform.position.ToString());
@@ -114,7 +114,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_RoundClockAlarmAndTimeUp()
+	public void RoundClockAlarmAndTimeUp()
 	{
 		Launch(1);
 		GameOver over = Get<GameOver>("PlayerTank");
@@ -135,7 +135,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_LevelFinishSavesTheBestTimeAndReportsLevelFive()
+	public void LevelFinishSavesTheBestTimeAndReportsLevelFive()
 	{
 		Launch(5);
 		Game.Wait(2);
@@ -162,7 +162,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_PlayerDiesByHealthOrByAnEnemyCrushingTheTank()
+	public void PlayerDiesByHealthOrByAnEnemyCrushingTheTank()
 	{
 		Launch(1);
 		GameOver.PlayerHealth_ = 0;
@@ -176,7 +176,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J6_FiringHitsWhatTheTankFacesAndReloads()
+	public void FiringHitsWhatTheTankFacesAndReloads()
 	{
 		Launch(1);
 		Game.Command("aim EnemyTp1");
@@ -251,7 +251,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_EnemyHeldUnderTheCrosshairShootsThenGoesBackToNavigation()
+	public void EnemyHeldUnderTheCrosshairShootsThenGoesBackToNavigation()
 	{
 		Launch(1);
 		Game.Command("aim EnemyTp1");
@@ -270,7 +270,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J8_TanksDriveTowardThePlayer()
+	public void TanksDriveTowardThePlayer()
 	{
 		Launch(1);
 		GameObject enemy = GameObject.Find("EnemyTp1");
@@ -281,7 +281,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J9_EnemyHealthBarStartsAtTheEnemysMaximum()
+	public void EnemyHealthBarStartsAtTheEnemysMaximum()
 	{
 		Launch(1);
 		GameObject group = Find("Enemy_Env9");
@@ -294,7 +294,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_ScoreTextShowsKillsOverNeeded()
+	public void ScoreTextShowsKillsOverNeeded()
 	{
 		Launch(4);
 		ScoreCollectin.score = 3;
@@ -303,7 +303,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J11_RadarMarksActiveEnemiesAndSweeps()
+	public void RadarMarksActiveEnemiesAndSweeps()
 	{
 		Launch(1);
 		Game.Wait(2.2f);
@@ -321,7 +321,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J12_CrosshairDrawnAtTheCentreExceptWhilePaused()
+	public void CrosshairDrawnAtTheCentreExceptWhilePaused()
 	{
 		Launch(1);
 		Rect drawn = GUI.drawn.Single().rect;
@@ -334,7 +334,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J13_EffectsAreRemovedAfterTheirLifeTime()
+	public void EffectsAreRemovedAfterTheirLifeTime()
 	{
 		Launch(1);
 		Game.Command("aim EnemyPost");
@@ -350,7 +350,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J14_InstallEntryIsSentOnceOnFirstLaunch()
+	public void InstallEntryIsSentOnceOnFirstLaunch()
 	{
 		ServerUtilities.registered.Clear();
 		Launch();
@@ -374,7 +374,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_PlayGamesSignsInAtStartAndLogsOut()
+	public void PlayGamesSignsInAtStartAndLogsOut()
 	{
 		Launch();
 		Assert.True(Social.localUser.authenticated);
@@ -385,7 +385,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_UpgradeButtonOpensTheVideoOptionAndShowsAVideo()
+	public void UpgradeButtonOpensTheVideoOptionAndShowsAVideo()
 	{
 		Launch(1);
 		TankUpgrade.TankDamage = TankUpgrade.TankMaxDamage;
@@ -401,7 +401,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J17_MenuButtonLoadsSceneZero()
+	public void MenuButtonLoadsSceneZero()
 	{
 		Launch(1);
 		EndRound();
@@ -411,7 +411,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_MusicButtonTurnsTheBackgroundMusicOnAndOff()
+	public void MusicButtonTurnsTheBackgroundMusicOnAndOff()
 	{
 		Launch(1);
 		AudioSource music = Get<AudioSource>("btntogglebgmusic");
