@@ -4,11 +4,11 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Runs at startup and fills the static level tables that GameOver reads. GameOver indexes them
-/// with CurretnLevel - 1, so levels are numbered from 1.
+/// with CurrentLevel - 1, so levels are numbered from 1.
 /// </summary>
 public class GameLoader : MonoBehaviour
 {
-	public static int CurretnLevel;
+	public static int CurrentLevel;
 	public static int MaxLevel;
 
 		
@@ -141,12 +141,12 @@ public class GameLoader : MonoBehaviour
 	void setGet_CurrentLevel()
 	{
 		if(PlayerPrefs.HasKey(PPs.PPCURR_LEVEL))
-			CurretnLevel=PlayerPrefs.GetInt(PPs.PPCURR_LEVEL);
+			CurrentLevel=PlayerPrefs.GetInt(PPs.PPCURR_LEVEL);
 		else
 		{
 			// Starts at 1, not 0, because callers subtract 1 to get the array index.
 			PlayerPrefs.SetInt(PPs.PPCURR_LEVEL,1);
-			CurretnLevel=1;
+			CurrentLevel=1;
 			PlayerPrefs.Save();
 		}
 	}

@@ -37,25 +37,25 @@ public class GameOver : MonoBehaviour
 		isGameOver = false;
 		isLevelFinish = false;
 		GameOOrFinish = false;
-		GameObject.Find("CanvasInput").transform.FindChild("Canvas").FindChild("imgscore").FindChild("txtlevelno").GetComponent<Text>().text=" "+ GameLoader.CurretnLevel;
+		GameObject.Find("CanvasInput").transform.FindChild("Canvas").FindChild("imgscore").FindChild("txtlevelno").GetComponent<Text>().text=" "+ GameLoader.CurrentLevel;
 
-		print(":: "+GameLoader.LevelFinishTime[GameLoader.CurretnLevel-1]);
-		PlayerHealth_ = GameLoader.LevelPlayerHealth[GameLoader.CurretnLevel-1];
+		print(":: "+GameLoader.LevelFinishTime[GameLoader.CurrentLevel-1]);
+		PlayerHealth_ = GameLoader.LevelPlayerHealth[GameLoader.CurrentLevel-1];
 		healthSlider.maxValue = PlayerHealth_;
-		GampPlayLoader.timer = GameLoader.LevelFinishTime[GameLoader.CurretnLevel-1];
+		GampPlayLoader.timer = GameLoader.LevelFinishTime[GameLoader.CurrentLevel-1];
 		tmr =GampPlayLoader.timer;
 		timeSlider.maxValue=tmr;
 	}
 
 	void setGetLevelWiseHighScore()
 	{
-        print(GameLoader.CurretnLevel + " is Current level ");
+        print(GameLoader.CurrentLevel + " is Current level ");
         int[] highscoreArr = PlayerPrefsX.GetIntArray(PPs.PPXHIGHSCORE_ARRAY);
         for (int i = 0; i < PPs.TOTAL_LEVEL; i++)
         {
-            if (i == GameLoader.CurretnLevel - 1 || i == PPs.TOTAL_LEVEL)
+            if (i == GameLoader.CurrentLevel - 1 || i == PPs.TOTAL_LEVEL)
             {
-                print("   : " + GameLoader.CurretnLevel);
+                print("   : " + GameLoader.CurrentLevel);
                 // Elapsed seconds, truncated. For example, a limit of 300 with 187.6 left gives
                 // 112.
                 usedTime = (int)(GampPlayLoader.timer - tmr);
@@ -80,7 +80,7 @@ public class GameOver : MonoBehaviour
 		
 		if (Social.localUser.authenticated)	
 		{
-			if(GameLoader.CurretnLevel==5)
+			if(GameLoader.CurrentLevel==5)
 			{
 				// Seconds are scaled by 1000, so 112 becomes 112000. Only levels 5 and 9 are
 				// reported, and only for a signed-in user. The callback only logs the result.
@@ -97,7 +97,7 @@ public class GameOver : MonoBehaviour
 				);	
 			}
 
-			if(GameLoader.CurretnLevel==9)
+			if(GameLoader.CurrentLevel==9)
 			{
 					Social.ReportScore(usedTime*1000,"YOUR_LEADERBOARD_ID_LEVEL9", (bool success) =>	
 						{
@@ -192,7 +192,7 @@ public class GameOver : MonoBehaviour
 	void CheckForLevelFinish()
 	{
 		// A time-up earlier in this same frame takes precedence over the kills.
-		if(!isGameOver && ScoreCollectin.score>=GameLoader.LevelFinishNeedShoot[GameLoader.CurretnLevel-1])
+		if(!isGameOver && ScoreCollectin.score>=GameLoader.LevelFinishNeedShoot[GameLoader.CurrentLevel-1])
 		{
 
 			GetComponent<AudioSource>().PlayOneShot(levelfinish_sound);

@@ -51,7 +51,7 @@ public class GampPlayLoader : MonoBehaviour
         vidAdIncrement++;
         // Levels are numbered from 1, but LevelFinishTime is indexed from 0, so level 1 reads
         // entry 0.
-        timer = GameLoader.LevelFinishTime[GameLoader.CurretnLevel - 1];
+        timer = GameLoader.LevelFinishTime[GameLoader.CurrentLevel - 1];
        
         setAllNewStart();
     }
@@ -132,7 +132,7 @@ public class GampPlayLoader : MonoBehaviour
         // timeScale is global, so any earlier change to it would carry into the new level.
         Time.timeScale = 1f;
         
-        LoadCurrentLevel(GameLoader.CurretnLevel);
+        LoadCurrentLevel(GameLoader.CurrentLevel);
         setSensorOrSteer();
         setBgMusic();
       

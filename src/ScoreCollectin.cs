@@ -13,7 +13,7 @@ public class ScoreCollectin : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-        // Levels count from 1, so CurretnLevel indexes the target array at CurretnLevel − 1.
-        GetComponent<Text>().text = string.Empty + score + "/" + GameLoader.LevelFinishNeedShoot[(GameLoader.CurretnLevel-1)];
+        // Levels count from 1, so CurrentLevel indexes the target array at CurrentLevel − 1.
+        GetComponent<Text>().text = string.Empty + score + "/" + GameLoader.LevelFinishNeedShoot[(GameLoader.CurrentLevel-1)];
 	}
 }

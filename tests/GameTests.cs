@@ -63,7 +63,7 @@ public class GameTests
 		PlayerPrefs.Save();
 		Game.Start();
 		Assert.Equal(0, AudioListener.volume);
-		Assert.Equal(3, GameLoader.CurretnLevel);
+		Assert.Equal(3, GameLoader.CurrentLevel);
 		Assert.Equal(9, GameLoader.highscoreArray.Length);
 		Assert.False(Find("btntogglebgmusic").activeSelf);
 		AudioListener.volume = 1;
@@ -106,7 +106,7 @@ public class GameTests
 	{
 		Launch(1);
 		EndRound();
-		GameLoader.CurretnLevel = 10;
+		GameLoader.CurrentLevel = 10;
 		Game.Command("restart");
 		Transform enemies = Find("Enemies").transform;
 		for (int i = 0; i < enemies.childCount; i++)
