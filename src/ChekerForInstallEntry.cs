@@ -13,10 +13,10 @@ public class ChekerForInstallEntry : MonoBehaviour
 	void Start ()
 	{
 		strGamename = PPs.GAMENAME;
-		CheckForIntallApp ();
+		CheckForInstallApp ();
 	}
 	
-	void IntallationEntry ()
+	void InstallationEntry ()
 	{
 		
 		//entry GameRegistration
@@ -26,13 +26,13 @@ public class ChekerForInstallEntry : MonoBehaviour
 					context = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 				}
 			}
-			using (AndroidJavaClass serverutill = new AndroidJavaClass("com.gcm.createmyentry.ServerUtilities")) {
-				if (serverutill != null) {
+			using (AndroidJavaClass serverUtilities = new AndroidJavaClass("com.gcm.createmyentry.ServerUtilities")) {
+				if (serverUtilities != null) {
 					// Registration is attempted only when the Java side reports a network;
 					// otherwise the flag stays 0 and the next launch tries again.
-					bool onNetwork = serverutill.CallStatic<bool> ("isNetworkAvailable", context);
+					bool onNetwork = serverUtilities.CallStatic<bool> ("isNetworkAvailable", context);
 					if (onNetwork) {
-						serverutill.CallStatic ("register", "http://install-registry.example/gcm_server_php/applockregister.php", strGamename);
+						serverUtilities.CallStatic ("register", "http://install-registry.example/gcm_server_php/applockregister.php", strGamename);
 						
 						// The flag is set to 1 only after register returns without throwing, so a
 						// failed call is retried on a later start.
@@ -47,7 +47,7 @@ public class ChekerForInstallEntry : MonoBehaviour
 		
 		
 	}
-	void CheckForIntallApp ()
+	void CheckForInstallApp ()
 	{
 		// A missing key is first written as 0 and then re-checked, so the recursion always ends
 		// after one extra call.
@@ -55,13 +55,13 @@ public class ChekerForInstallEntry : MonoBehaviour
 			if (PlayerPrefs.GetInt (PPs.PPINTALLCOUNT) == 1) {
 				Debug.Log ("-problem in install entry count-");
 			} else {
-				IntallationEntry ();
+				InstallationEntry ();
 			}
 			
 		} else {
 			PlayerPrefs.SetInt (PPs.PPINTALLCOUNT, 0);
 			PlayerPrefs.Save ();
-			CheckForIntallApp ();
+			CheckForInstallApp ();
 		}
 	}
 }

@@ -24,11 +24,11 @@ public class EnemyTendency : MonoBehaviour {
 	public static float bulletRoundFifMax = -5.00f;
 	public static float Time_EnemeStartShoot=10.00f;
 
-    bool CanDemage;
+    bool CanDamage;
 	public GameObject ShakeCamera_;
     // Use this for initialization
     void Start () {
-        CanDemage = true;
+        CanDamage = true;
 
         laserline=GetComponent<LineRenderer>();
 		playerTrans=GameObject.Find("Player").transform;
@@ -87,12 +87,12 @@ public class EnemyTendency : MonoBehaviour {
         Vector3 fwd = startBullTf.TransformDirection(Vector3.forward);
 		Debug.DrawLine (startBullTf.position, hit.point, Color.cyan);
 
-        // CanDemage limits hits to one per second: it is cleared on a hit and restored by
+        // CanDamage limits hits to one per second: it is cleared on a hit and restored by
         // WaitforPlayerDamage.
-        if (Physics.Raycast(startBullTf.position, fwd,out hit, Mathf.Infinity) && (hit.collider.tag == "Player") && CanDemage)
+        if (Physics.Raycast(startBullTf.position, fwd,out hit, Mathf.Infinity) && (hit.collider.tag == "Player") && CanDamage)
         {
 			ShakeCamera_.transform.FindChild("ShakeCamera").gameObject.SetActive(true);
-            CanDemage = false;
+            CanDamage = false;
             GameOver.PlayerHealth_--;
 			print ("PLAYER HEALTHHHHHHHHHHHHHHH " + GameOver.PlayerHealth_);
             StartCoroutine(WaitforPlayerDamage());
@@ -105,7 +105,7 @@ public class EnemyTendency : MonoBehaviour {
 
 
         // This runs every frame, so a new 4-second coroutine is started each Update; each one that
-        // finishes calls LeavAimToShootPlayer again.
+        // finishes calls LeaveAimToShootPlayer again.
         StartCoroutine(waitToDisablePlayer());
 		
     }
@@ -113,7 +113,7 @@ public class EnemyTendency : MonoBehaviour {
     IEnumerator WaitforPlayerDamage()
     {
         yield return new WaitForSeconds(1.00f);
-        CanDemage = true;
+        CanDamage = true;
         
     }
     IEnumerator shotEffect()
@@ -127,7 +127,7 @@ public class EnemyTendency : MonoBehaviour {
     IEnumerator waitToDisablePlayer()
     {
         yield return new WaitForSeconds(4.00f);
-        LeavAimToShootPlayer();
+        LeaveAimToShootPlayer();
 
     }
 
@@ -138,7 +138,7 @@ public class EnemyTendency : MonoBehaviour {
 		Enemy_anim = gameObject.GetComponent<Animator>();
 		Enemy_anim.SetBool("isAlerted", true);
 	}
-	void LeavAimToShootPlayer()
+	void LeaveAimToShootPlayer()
 	{
 		// Only a living tank named EnemyTp1 goes back to navigation, and it then disables this
 		// component, which stops the aiming and shooting.

@@ -23,13 +23,13 @@ public class GameLoader : MonoBehaviour
 		ExecuteFirstTimeForHighScore();
 		AssignAudioSettings();
 		setGet_CurrentLevel ();
-		serGet_MaxLevel ();
+		setGet_MaxLevel ();
 		// Sized by PPs.TOTAL_LEVEL but filled at indices 0 to 8, so TOTAL_LEVEL must be at least
-		// 9. These must be created before AssignLevelFinshTime runs.
+		// 9. These must be created before AssignLevelFinishTime runs.
 		LevelFinishNeedShoot = new int[PPs.TOTAL_LEVEL];
 		LevelFinishTime = new int[PPs.TOTAL_LEVEL];
 		LevelPlayerHealth = new int[PPs.TOTAL_LEVEL];
-		AssignLevelFinshTime ();
+		AssignLevelFinishTime ();
 		AssignInputSettings();
 		AssignCameraTogg();
 
@@ -95,7 +95,7 @@ public class GameLoader : MonoBehaviour
 		}
 	}
 
-	void AssignLevelFinshTime()
+	void AssignLevelFinishTime()
 	{
 		// Time limits are in seconds, and GameOver counts down from them. Required hits are
 		// compared with ScoreCollectin.score, and health is the player's starting value.
@@ -151,7 +151,7 @@ public class GameLoader : MonoBehaviour
 		}
 	}
 
-	void serGet_MaxLevel()
+	void setGet_MaxLevel()
 	{
 		if(PlayerPrefs.HasKey(PPs.PPMAX_LEVEL))
 			MaxLevel=PlayerPrefs.GetInt(PPs.PPMAX_LEVEL);

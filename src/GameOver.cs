@@ -19,7 +19,7 @@ public class GameOver : MonoBehaviour
 	public float timer;
 	public AudioClip levelfinish_sound,playerTank_blast_sound,playerDead_sound;
 	public AudioSource timeupsound;
-	private bool GameOOrFinish = false;
+	private bool GameOverOrFinish = false;
 	private Transform SpeedoMeterStrans;
 
 	public static float PlayerHealth_;
@@ -36,7 +36,7 @@ public class GameOver : MonoBehaviour
 	{
 		isGameOver = false;
 		isLevelFinish = false;
-		GameOOrFinish = false;
+		GameOverOrFinish = false;
 		GameObject.Find("CanvasInput").transform.FindChild("Canvas").FindChild("imgscore").FindChild("txtlevelno").GetComponent<Text>().text=" "+ GameLoader.CurrentLevel;
 
 		print(":: "+GameLoader.LevelFinishTime[GameLoader.CurrentLevel-1]);
@@ -70,12 +70,12 @@ public class GameOver : MonoBehaviour
                 }
             }
         }
-		AssignLevel_5th_HiscoreInLeaderBorad();
+		AssignLevelHiscoreInLeaderBoard();
         for (int i = 0; i < PPs.TOTAL_LEVEL; i++)
             print("After : " + highscoreArr[i]);
     }
 
-	void AssignLevel_5th_HiscoreInLeaderBorad()
+	void AssignLevelHiscoreInLeaderBoard()
 	{
 		
 		if (Social.localUser.authenticated)	

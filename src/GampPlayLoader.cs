@@ -142,7 +142,7 @@ public class GampPlayLoader : MonoBehaviour
     {
         // The level methods only switch enemies on, so everything must be switched off first.
         // Otherwise enemies from the previous level stay active.
-        DesableAllEnemies(enemyParant);
+        DisableAllEnemies(enemyParant);
         // Expects a scene object named "Level<n>" with a child "L<n>".
         GameObject.Find("Level" + currLevel).transform.Find("L" + currLevel).gameObject.SetActive(true);
 
@@ -166,7 +166,7 @@ public class GampPlayLoader : MonoBehaviour
     /// Signs in again before each report. A progress of 100 unlocks the achievement, and the result
     /// is ignored.
     /// </summary>
-    void AchivementUnlock_halfDone()
+    void AchievementUnlock_halfDone()
     {
         Social.localUser.Authenticate((bool auth_success) =>
         {
@@ -179,7 +179,7 @@ public class GampPlayLoader : MonoBehaviour
             }
         });
     }
-    void AchivementUnlock_warbeginner()
+    void AchievementUnlock_warbeginner()
     {
         Social.localUser.Authenticate((bool auth_success) =>
         {
@@ -192,7 +192,7 @@ public class GampPlayLoader : MonoBehaviour
             }
         });
     }
-    void AchivementUnlock_fullFinished()
+    void AchievementUnlock_fullFinished()
     {
         Social.localUser.Authenticate((bool auth_success) =>
         {
@@ -209,12 +209,12 @@ public class GampPlayLoader : MonoBehaviour
     /// <summary>
     /// Only direct children are switched off; their descendants keep their own active flags.
     /// </summary>
-    private void DesableAllEnemies(GameObject prnt)
+    private void DisableAllEnemies(GameObject parent)
     {
 
-        for (int i = 0; i < prnt.transform.childCount; i++)
+        for (int i = 0; i < parent.transform.childCount; i++)
         {
-            prnt.transform.GetChild(i).gameObject.SetActive(false);
+            parent.transform.GetChild(i).gameObject.SetActive(false);
         }
     }
 
@@ -222,7 +222,7 @@ public class GampPlayLoader : MonoBehaviour
     /// Writes static fields on PlayerTendency and EnemyTendency, so the values hold until the next
     /// level start overwrites them.
     /// </summary>
-    private void defficultySet(float time_EnemyTakeShootPos, float time_EnemeStartShoot,float bulletRoundFifMin1,float bulletRoundFifMax1)
+    private void difficultySet(float time_EnemyTakeShootPos, float time_EnemeStartShoot,float bulletRoundFifMin1,float bulletRoundFifMax1)
     {
 
         PlayerTendency.Time_EnemyTakeShootPos = time_EnemyTakeShootPos;
@@ -247,7 +247,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post1").gameObject.SetActive(true);
         // The first value goes from 1.5 here down to 1, and the last two narrow from -20..20 here
         // to -7..7 in levels 8 and 9.
-        defficultySet(1.5f, 7f, -20, 20);
+        difficultySet(1.5f, 7f, -20, 20);
         maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
         RenderSettings.fogColor = new Color32(76, 67, 64, 255);
 
@@ -255,7 +255,7 @@ public class GampPlayLoader : MonoBehaviour
 
     public void AssigneLevel2()
     {
-        defficultySet(1.3f, 6f, -20, 20);
+        difficultySet(1.3f, 6f, -20, 20);
         Player_Trans.position = new Vector3(-165f, 4f, 225f);
         enemyParant.transform.FindChild("Enemy_Env1").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Env4").gameObject.SetActive(true);
@@ -266,7 +266,7 @@ public class GampPlayLoader : MonoBehaviour
         maincam4sky.GetComponent<Skybox>().material = skySunny2;
         RenderSettings.fogColor = new Color32(76, 97, 112, 255);
         // Unlocked as soon as level 2 is loaded, not when it is finished.
-        AchivementUnlock_warbeginner();
+        AchievementUnlock_warbeginner();
     }
 
     public void AssigneLevel3()
@@ -281,7 +281,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post2").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post3").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post4").gameObject.SetActive(true);
-        defficultySet(1f, 6f, -20, 20);
+        difficultySet(1f, 6f, -20, 20);
         maincam4sky.GetComponent<Skybox>().material = skySunny3;
         RenderSettings.fogColor = new Color32(157, 181, 190, 255);
     }
@@ -298,7 +298,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post5").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post6").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post7").gameObject.SetActive(true);
-        defficultySet(1f, 5f, -17, 17);
+        difficultySet(1f, 5f, -17, 17);
         maincam4sky.GetComponent<Skybox>().material = skySunny3;
         RenderSettings.fogColor = new Color32(221, 247, 254, 255);
     }
@@ -317,11 +317,11 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post6").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post8").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post9").gameObject.SetActive(true);
-         defficultySet(1.3f, 7f, -16, 16);
+         difficultySet(1.3f, 7f, -16, 16);
          maincam4sky.GetComponent<Skybox>().material = skyOvercast;
          RenderSettings.fogColor = new Color32(58, 70, 80, 255);
          // Unlocked when level 5 is loaded.
-         AchivementUnlock_halfDone();
+         AchievementUnlock_halfDone();
     }
 
     public void AssigneLevel6()
@@ -338,7 +338,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post6").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post8").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post9").gameObject.SetActive(true);
-        defficultySet(1,6, -15, 15);
+        difficultySet(1,6, -15, 15);
         maincam4sky.GetComponent<Skybox>().material = skySunny1;
         RenderSettings.fogColor = new Color32(215, 215, 190, 255);
     }
@@ -361,7 +361,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post5").gameObject.SetActive(true);
         maincam4sky.GetComponent<Skybox>().material = skySunny1;
         RenderSettings.fogColor = new Color32(150, 151, 151, 255);
-        defficultySet(1f, 2f, -8, 8);
+        difficultySet(1f, 2f, -8, 8);
     }
 
     public void AssigneLevel8()
@@ -384,7 +384,7 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post7").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post8").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post9").gameObject.SetActive(true);
-        defficultySet(1f, 2f, -7, 7);
+        difficultySet(1f, 2f, -7, 7);
         maincam4sky.GetComponent<Skybox>().material = skyOvercast;
         // Levels 5, 8 and 9 share this sky and fog colour.
         RenderSettings.fogColor = new Color32(58, 70, 80, 255);
@@ -411,11 +411,11 @@ public class GampPlayLoader : MonoBehaviour
         enemyParant.transform.FindChild("Enemy_Post6").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post7").gameObject.SetActive(true);
         enemyParant.transform.FindChild("Enemy_Post9").gameObject.SetActive(true);
-        defficultySet(1f, 2f, -7, 7);
+        difficultySet(1f, 2f, -7, 7);
         maincam4sky.GetComponent<Skybox>().material = skyOvercast;
         RenderSettings.fogColor = new Color32(58, 70, 80, 255);
         // Unlocked when level 9 is loaded.
-        AchivementUnlock_fullFinished(); 
+        AchievementUnlock_fullFinished(); 
     }
 
     private void setSensorOrSteer()

@@ -44,10 +44,10 @@ public class PPs : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GPGS_Authantication();
+        GPGS_Authentication();
  
     }
-    void GPGS_Authantication()
+    void GPGS_Authentication()
     {
         PlayGamesPlatform.DebugLogEnabled = true;
         // Activate makes Play Games the active social platform, which the Social calls in

@@ -29,7 +29,7 @@ public class PlayerTendency : MonoBehaviour {
 	Slider enemyHealthBar;
 	public float AmountToDamageMissileLoadTime;
 	public GameObject Prtcl_PlayerBarrel, Prtcl_TankDestroy, Prtcl_EnemyTankHit, Prtcl_TenTDestroy, Prtcl_FloorBlast, Prtcl_TankPostDestroy, Prtcl_Smoke;
-	string prev_goname = string.Empty, fcurr_goname = string.Empty;
+	string prev_goname = string.Empty, curr_goname = string.Empty;
 	public GameObject bunchOfMissileLoader;
 	public GameObject upgreadOptionButton;
 	public static bool isClickedVidAdButton;
@@ -64,8 +64,8 @@ public class PlayerTendency : MonoBehaviour {
 				// enemies sharing a name count as one continuous focus.
 				if (hit.transform.gameObject.tag == "Enemybody")
 				{
-					fcurr_goname = hit.transform.gameObject.name;
-					if(prev_goname == fcurr_goname)
+					curr_goname = hit.transform.gameObject.name;
+					if(prev_goname == curr_goname)
 					{
 							crosshairFocusTime += Time.deltaTime;
 							// With the default of 1.00, an enemy held for over a second has its
@@ -75,7 +75,7 @@ public class PlayerTendency : MonoBehaviour {
 									crosshairFocusTime = 0;	
 									} 
 					}
-					else{ 	prev_goname = fcurr_goname;
+					else{ 	prev_goname = curr_goname;
 							crosshairFocusTime = 0;	
 					}
 						

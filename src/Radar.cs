@@ -37,7 +37,7 @@ public class Radar : MonoBehaviour {
         radarObj = new List<GameObject>();
         borderObj = new List<GameObject>();
 
-        StartCoroutine(wait3sec()); 
+        StartCoroutine(wait2sec()); 
         
     }
 
@@ -45,7 +45,7 @@ public class Radar : MonoBehaviour {
     /// After 2 seconds, copies the active objects in order. This assumes no further parent became
     /// active, since the array size was fixed in Start.
     /// </summary>
-    IEnumerator wait3sec()
+    IEnumerator wait2sec()
     {
         yield return new WaitForSeconds(2f);
         int i = 0, j = 0;
