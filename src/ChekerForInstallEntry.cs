@@ -36,7 +36,7 @@ public class ChekerForInstallEntry : MonoBehaviour
 						
 						// The flag is set to 1 only after register returns without throwing, so a
 						// failed call is retried on a later start.
-						PlayerPrefs.SetInt (PPs.PPINTALLCOUNT, 1);
+						PlayerPrefs.SetInt (PPs.PPINSTALLCOUNT, 1);
 						PlayerPrefs.Save ();
 					}
 				}
@@ -51,15 +51,15 @@ public class ChekerForInstallEntry : MonoBehaviour
 	{
 		// A missing key is first written as 0 and then re-checked, so the recursion always ends
 		// after one extra call.
-		if (PlayerPrefs.HasKey (PPs.PPINTALLCOUNT)) {
-			if (PlayerPrefs.GetInt (PPs.PPINTALLCOUNT) == 1) {
+		if (PlayerPrefs.HasKey (PPs.PPINSTALLCOUNT)) {
+			if (PlayerPrefs.GetInt (PPs.PPINSTALLCOUNT) == 1) {
 				Debug.Log ("-problem in install entry count-");
 			} else {
 				InstallationEntry ();
 			}
 			
 		} else {
-			PlayerPrefs.SetInt (PPs.PPINTALLCOUNT, 0);
+			PlayerPrefs.SetInt (PPs.PPINSTALLCOUNT, 0);
 			PlayerPrefs.Save ();
 			CheckForInstallApp ();
 		}

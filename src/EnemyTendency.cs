@@ -20,9 +20,9 @@ public class EnemyTendency : MonoBehaviour {
 	LineRenderer laserline;
 
 
-    public static float bulletRoundFifMin=5.00f;
-	public static float bulletRoundFifMax = -5.00f;
-	public static float Time_EnemeStartShoot=10.00f;
+    public static float bulletRoundFigMin=5.00f;
+	public static float bulletRoundFigMax = -5.00f;
+	public static float Time_EnemyStartShoot=10.00f;
 
     bool CanDamage;
 	public GameObject ShakeCamera_;
@@ -48,12 +48,12 @@ public class EnemyTendency : MonoBehaviour {
 	   
 		targetToShootTrans=GameObject.Find("bulletRoundFig").transform;
 		
-		float bulletRoundFifUpDown = Random.Range (bulletRoundFifMin, bulletRoundFifMax);
+		float bulletRoundFigUpDown = Random.Range (bulletRoundFigMin, bulletRoundFigMax);
 		// The random offset is overwritten with zero, so the aim point sits exactly at the camera.
-		bulletRoundFifUpDown = 0.00f;
-		targetToShootTrans.position = new Vector3 (targetToShootTrans.position.x + bulletRoundFifUpDown,
-		                                            targetToShootTrans.position.y + bulletRoundFifUpDown,
-		                                            targetToShootTrans.position.z + bulletRoundFifUpDown);
+		bulletRoundFigUpDown = 0.00f;
+		targetToShootTrans.position = new Vector3 (targetToShootTrans.position.x + bulletRoundFigUpDown,
+		                                            targetToShootTrans.position.y + bulletRoundFigUpDown,
+		                                            targetToShootTrans.position.z + bulletRoundFigUpDown);
 		print("Enable..");
 		if (gameObject.name == "EnemyTp1") {
 			TakeAimToPlayer ();

@@ -222,13 +222,13 @@ public class GampPlayLoader : MonoBehaviour
     /// Writes static fields on PlayerTendency and EnemyTendency, so the values hold until the next
     /// level start overwrites them.
     /// </summary>
-    private void difficultySet(float time_EnemyTakeShootPos, float time_EnemeStartShoot,float bulletRoundFifMin1,float bulletRoundFifMax1)
+    private void difficultySet(float time_EnemyTakeShootPos, float time_EnemyStartShoot,float bulletRoundFigMin1,float bulletRoundFigMax1)
     {
 
         PlayerTendency.Time_EnemyTakeShootPos = time_EnemyTakeShootPos;
-        EnemyTendency.Time_EnemeStartShoot = time_EnemeStartShoot;
-        EnemyTendency.bulletRoundFifMin = bulletRoundFifMin1;
-        EnemyTendency.bulletRoundFifMax = bulletRoundFifMax1;
+        EnemyTendency.Time_EnemyStartShoot = time_EnemyStartShoot;
+        EnemyTendency.bulletRoundFigMin = bulletRoundFigMin1;
+        EnemyTendency.bulletRoundFigMax = bulletRoundFigMax1;
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public class PPs : MonoBehaviour
         public static string PPSHSCORECMN = BNDLID + ".hsl";
         public static string PPCAMERA_TOG = BNDLID + ".camtogl";
 
-				public static string PPINTALLCOUNT = BNDLID + ".ppinstallcount";
+				public static string PPINSTALLCOUNT = BNDLID + ".ppinstallcount";
 				public static string PPADSTATUS =	BNDLID + ".adstatus";
 
         public static string IAPITEM_ID_NOADS = "removeadsproduct";

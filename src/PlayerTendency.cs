@@ -21,7 +21,7 @@ public class PlayerTendency : MonoBehaviour {
 
 	public static int playerBulletCount;
 	public GameObject TrriggerButton;
-	public static GameObject targatedForHeadshot;
+	public static GameObject targetedForHeadshot;
 
 	public GameObject[] bulletsHall;
 	private LineRenderer laserline;
@@ -46,7 +46,7 @@ public class PlayerTendency : MonoBehaviour {
 		isClickedVidAdButton = false;
 		laserline = GetComponent<LineRenderer>();
 		playerBulletCount = 5;
-		targatedForHeadshot = this.gameObject;
+		targetedForHeadshot = this.gameObject;
 		isShootClicked = false;
 
 		GetComponent<Animation>().Play("IdleTanks");

@@ -78,7 +78,7 @@ public class GameTests
 		Assert.True(Find("Enemy_Post3").activeSelf);
 		Assert.False(Find("Enemy_Env2").activeSelf);
 		Assert.Equal(1.3f, PlayerTendency.Time_EnemyTakeShootPos);
-		Assert.Equal(6f, EnemyTendency.Time_EnemeStartShoot);
+		Assert.Equal(6f, EnemyTendency.Time_EnemyStartShoot);
 		Assert.Equal("skySunny2", Get<Skybox>("Main Camera").material.name);
 		Assert.Equal(112 / 255f, RenderSettings.fogColor.b, 3);
 		Assert.Equal("YOUR_ACHIEVEMENT_ID_WAR_BEGINNER 100", PlayGamesPlatform.reports.Last());
@@ -355,7 +355,7 @@ public class GameTests
 		ServerUtilities.registered.Clear();
 		Launch();
 		Assert.Equal(new[] { PPs.GAMENAME }, ServerUtilities.registered);
-		Assert.Equal(1, PlayerPrefs.GetInt(PPs.PPINTALLCOUNT));
+		Assert.Equal(1, PlayerPrefs.GetInt(PPs.PPINSTALLCOUNT));
 		Game.Start();
 		Assert.Single(ServerUtilities.registered);
 	}
@@ -369,8 +369,8 @@ public class GameTests
 		Game.Start();
 		ServerUtilities.networkAvailable = true;
 		Assert.Empty(ServerUtilities.registered);
-		Assert.True(PlayerPrefs.HasKey(PPs.PPINTALLCOUNT));
-		Assert.Equal(0, PlayerPrefs.GetInt(PPs.PPINTALLCOUNT));
+		Assert.True(PlayerPrefs.HasKey(PPs.PPINSTALLCOUNT));
+		Assert.Equal(0, PlayerPrefs.GetInt(PPs.PPINSTALLCOUNT));
 	}
 
 	[Fact]
