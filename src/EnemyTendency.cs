@@ -32,12 +32,9 @@ public class EnemyTendency : MonoBehaviour {
 
         laserline=GetComponent<LineRenderer>();
 		playerTrans=GameObject.Find("Player").transform;
-		tankUpperPart=gameObject.gameObject.transform.
+		tankUpperPart=transform.
 					   FindChild("EnemyTank").
 				       FindChild("UpperBase_").gameObject;
-
-		GameObject  EnemyH=gameObject.gameObject.transform.
-					   FindChild("EnemyHealthCanv").gameObject;
 	}
 
 	private void OnEnable()
@@ -83,7 +80,7 @@ public class EnemyTendency : MonoBehaviour {
 	public void shoot_gunLogic()
     {
 
-		Transform startBullTf=tankUpperPart.transform.FindChild("UpperBase").FindChild("EnemyStartBullPos").transform;
+		Transform startBullTf=tankUpperPart.transform.FindChild("UpperBase").FindChild("EnemyStartBullPos");
         Vector3 fwd = startBullTf.TransformDirection(Vector3.forward);
 		Debug.DrawLine (startBullTf.position, hit.point, Color.cyan);
 

@@ -209,8 +209,6 @@ public class GameOver : MonoBehaviour
 		   // The slider shows the time before this frame's decrement.
 		   timeSlider.value= tmr;  
 			tmr -= Time.deltaTime;
-		string minutes = Mathf.Floor(tmr / 60).ToString("00");
-		string seconds = (tmr % 60).ToString("00");
 		// The alarm sounds while 19 to 20 seconds remain. The isPlaying check keeps it from
 		// restarting every frame.
 		if(tmr<=20 && tmr>=19)

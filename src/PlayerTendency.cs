@@ -46,7 +46,7 @@ public class PlayerTendency : MonoBehaviour {
 		isClickedVidAdButton = false;
 		laserline = GetComponent<LineRenderer>();
 		playerBulletCount = 5;
-		targetedForHeadshot = this.gameObject;
+		targetedForHeadshot = gameObject;
 		isShootClicked = false;
 
 		GetComponent<Animation>().Play("IdleTanks");
@@ -56,9 +56,8 @@ public class PlayerTendency : MonoBehaviour {
 	{
 		// Shows the rounds left in the clip on the trigger button.
 		TrriggerButton.transform.GetChild(0).GetComponent<Text>().text = playerBulletCount+"";
-		float range= Mathf.Infinity;
 		Ray ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width/2, Screen.height/2, 0));
-		if (Physics.Raycast(ray, out hit, range)) 
+		if (Physics.Raycast(ray, out hit, Mathf.Infinity)) 
 		{
 				// Focus time builds only while the same name stays under the crosshair, so two
 				// enemies sharing a name count as one continuous focus.
@@ -107,7 +106,7 @@ public class PlayerTendency : MonoBehaviour {
 		{
 		// Once the video ad option is clicked, Update stops turning the upgrade button back on.
 		if(!isClickedVidAdButton)
-			upgreadOptionButton.gameObject.SetActive(true);
+			upgreadOptionButton.SetActive(true);
 		}
       
 
@@ -122,7 +121,7 @@ public class PlayerTendency : MonoBehaviour {
 
 		// Instantiade missile at post position
 
-		Instantiate(Prtcl_PlayerBarrel, gameObject.transform.FindChild("missileSpawner").transform.position, Quaternion.identity);
+		Instantiate(Prtcl_PlayerBarrel, gameObject.transform.FindChild("missileSpawner").position, Quaternion.identity);
 
 		// Decrement first, so the count indexes the icon to hide: five rounds hides child 4. The
 		// loader needs at least five children.
@@ -157,7 +156,7 @@ public class PlayerTendency : MonoBehaviour {
 	}
 
 	void EnemyTar(Collider c){
-				laserline.SetPosition (0, gameObject.transform.GetChild(0).transform.position);
+				laserline.SetPosition (0, gameObject.transform.GetChild(0).position);
 				laserline.SetPosition (1, hit.point);
 		
 
@@ -172,11 +171,10 @@ public class PlayerTendency : MonoBehaviour {
 					enemyHealthBar.value =  c.GetComponent<EnemyHealth>().EnemyMaxHealth;
 
 					//Show shoot enemy tank
-					Vector3 explosionPos = c.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).transform.position;
-					Vector3 expPos = new Vector3(explosionPos.x, explosionPos.y, explosionPos.z);
+					Vector3 explosionPos = c.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).position;
 					if(enemyHealthBar.value > 0)
 					{
-							tempTank.GetComponent<AudioSource>().PlayOneShot(enemyTank_thrust_sound);							Instantiate(Prtcl_EnemyTankHit,expPos,Quaternion.identity);
+							tempTank.GetComponent<AudioSource>().PlayOneShot(enemyTank_thrust_sound);							Instantiate(Prtcl_EnemyTankHit,explosionPos,Quaternion.identity);
 							print("This Local Pos : "+c.gameObject.transform.position);
 					}
 					else
@@ -189,7 +187,7 @@ public class PlayerTendency : MonoBehaviour {
 
 						// Only an object named "EnemyTp1" gets its navigation stopped. Every other
 						// name gets the effects placed below the hit point.
-						if(tempTank.gameObject.name == "EnemyTp1")
+						if(tempTank.name == "EnemyTp1")
 						{		
 							Instantiate(Prtcl_TankDestroy,new Vector3(explosionPos.x, explosionPos.y+2, explosionPos.z),Quaternion.identity);
 							tempTank.GetComponent<NavMeshAgent>().enabled = false;
@@ -198,7 +196,7 @@ public class PlayerTendency : MonoBehaviour {
 						}
 						else
 						{
-							Instantiate(Prtcl_TankPostDestroy,new Vector3(explosionPos.x, explosionPos.y, explosionPos.z),Quaternion.identity);
+							Instantiate(Prtcl_TankPostDestroy,explosionPos,Quaternion.identity);
 							
 							Instantiate(Prtcl_TenTDestroy,new Vector3(explosionPos.x, explosionPos.y-6, explosionPos.z),Quaternion.identity);
 							Instantiate(Prtcl_Smoke,new Vector3(explosionPos.x, explosionPos.y-12, explosionPos.z),Quaternion.Euler(new Vector3(277,0,0)));
@@ -213,14 +211,13 @@ public class PlayerTendency : MonoBehaviour {
 				{
 							
 							Vector3 explosionPos = hit.point;
-							Instantiate(Prtcl_TenTDestroy,new Vector3(explosionPos.x, explosionPos.y, explosionPos.z),c.transform.rotation);
-							Instantiate(Prtcl_PlayerBarrel,new Vector3(explosionPos.x, explosionPos.y, explosionPos.z),c.transform.rotation);
+							Instantiate(Prtcl_TenTDestroy,explosionPos,c.transform.rotation);
+							Instantiate(Prtcl_PlayerBarrel,explosionPos,c.transform.rotation);
 							// Stones remove the hit object itself, while tents remove its parent.
 							Destroy(c.gameObject);
 				}
 				else if(c.gameObject.tag == "WarTent")
 				{
-							Quaternion donotNeedIt = Quaternion.FromToRotation(Vector3.up, hit.normal);
 							GetComponent<AudioSource>().PlayOneShot(enemyTank_blast_sound);
 							Vector3 explosionPos = hit.point;
 							Instantiate(Prtcl_TenTDestroy,new Vector3(explosionPos.x, explosionPos.y+4, explosionPos.z),c.transform.rotation);
@@ -230,7 +227,6 @@ public class PlayerTendency : MonoBehaviour {
 				}
 				else if(c.gameObject.tag == "FloorMate1")
 				{
-							Quaternion donotNeedIt = Quaternion.FromToRotation(Vector3.up, hit.normal);
 							GetComponent<AudioSource>().PlayOneShot(tank_floor_sound);
 							Vector3 explosionPos = hit.point;
 							Instantiate(Prtcl_FloorBlast,new Vector3(explosionPos.x, explosionPos.y+9, explosionPos.z),c.transform.rotation);

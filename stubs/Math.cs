@@ -57,15 +57,6 @@ namespace UnityEngine
 			return Euler((float)pitch, (float)yaw, 0);
 		}
 
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 axis = Vector3.Cross(from, to);
-			float cos = Vector3.Dot(from.normalized, to.normalized);
-			if (axis.magnitude < 1e-6f)
-				return cos > 0 ? identity : AngleAxis(180, Math.Abs(from.x) < 0.9f ? new Vector3(1, 0, 0) : Vector3.up);
-			return AngleAxis((float)(Math.Acos(Math.Max(-1f, Math.Min(1f, cos))) * 180 / Math.PI), axis);
-		}
-
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Math.Max(0f, Math.Min(1f, t));

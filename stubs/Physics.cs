@@ -19,7 +19,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Transform transform => collider.transform;
 	}
@@ -48,7 +48,7 @@ namespace UnityEngine
 				if (distance > maxDistance || (found && distance >= hitInfo.distance))
 					continue;
 				Vector3 point = origin + direction * distance;
-				hitInfo = new RaycastHit { collider = c, point = point, normal = (point - c.transform.position).normalized, distance = distance };
+				hitInfo = new RaycastHit { collider = c, point = point, distance = distance };
 				found = true;
 			}
 			return found;
