@@ -129,7 +129,7 @@ public static partial class Game
 		over.ShakeCam = shake;
 
 		Transform ground = null;
-		for (int n = 1; n <= 9; n++)
+		for (int n = 1; n <= PPs.TOTAL_LEVEL; n++)
 		{
 			GameObject level = Obj("L" + n, Obj("Level" + n).transform);
 			level.SetActive(false);
@@ -163,7 +163,7 @@ public static partial class Game
 
 		GameObject enemies = Obj("Enemies");
 		List<GameObject> tracked = new List<GameObject>();
-		int[] placed = new int[9];
+		int[] placed = new int[PPs.TOTAL_LEVEL];
 		for (int i = 0; i < envFirstLevel.Length + postFirstLevel.Length; i++)
 		{
 			bool isTank = i < envFirstLevel.Length;
